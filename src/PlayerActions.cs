@@ -60,8 +60,11 @@ public class PlayerActions : MonoBehaviour
     {
         if (gameObject.name.Equals("Player_1_GameObject"))
         {
-            // Only Player 1 reads xAxis, so Player 2's facing and idle checks below always see 0.
             xAxis = Input.GetAxisRaw("Horizontal");       
+        }
+        else
+        {
+            xAxis = Input.GetAxisRaw("Horizontal2");
         }
     }
 
@@ -122,11 +125,10 @@ public class PlayerActions : MonoBehaviour
         }  
 
         
-        // The log text names PLAYER_RUN, but the state set here is PLAYER_IDLE.
         if(xAxis == 0)
         {
             ChangeAnimationState(PLAYER_IDLE);
-            Debug.Log("ChangeAnimationState(PLAYER_RUN)");
+            Debug.Log("ChangeAnimationState(PLAYER_IDLE)");
         } 
         
     }

@@ -143,6 +143,19 @@ public class GameTests
         Assert.Equal("New BoyRedJump", player.GetComponent<Animator>().state);
     }
 
+    [Fact]
+    public void PlayerActionsSecondPlayerFacesTheWayItMoves()
+    {
+        Level actions = new Level(true);
+        GameObject player = actions["Player_2_GameObject"];
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        actions.Frame("left");
+        AssertAt(player, 4.84, -3);
+        Assert.Equal(-1, player.transform.localScale.x);
+        Assert.Contains("ChangeAnimationState(PLAYER_IDLE)", output.ToString());
+    }
+
     // Hebel_PlayerColorSwitch
 
     [Fact]
