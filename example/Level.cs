@@ -30,9 +30,9 @@ public class Level
         {
             player1.AddComponent<pA>();
             player2.AddComponent<pA>();
-            GameObject boyRed = Animated("BoyRed", player1, player1);
-            GameObject boyBlue = Animated("BoyBlue", player1, player1);
-            GameObject girl = Animated("Girl", player2, player2);
+            GameObject boyRed = Animated("BoyRed", player1);
+            GameObject boyBlue = Animated("BoyBlue", player1);
+            GameObject girl = Animated("Girl", player2);
             GameObject girlRed = Make("GirlRed", 5, -3, girl);
             GameObject girlBlue = Make("GirlBlue", 5, -3, girl);
             foreach (string colour in new[] { "Red", "Blue" })
@@ -106,11 +106,11 @@ public class Level
         return player;
     }
 
-    private static GameObject Animated(string name, GameObject parent, GameObject holder)
+    private static GameObject Animated(string name, GameObject player)
     {
-        GameObject animated = Make(name, parent.transform.position.x, -3, parent);
+        GameObject animated = Make(name, player.transform.position.x, -3, player);
         animated.AddComponent<Animation>();
-        animated.AddComponent<AnimPlayer>().pA_holder = holder;
+        animated.AddComponent<AnimPlayer>().pA_holder = player;
         return animated;
     }
 
@@ -177,7 +177,8 @@ public class Level
         catch (Exception e)
         {
             // As the engine logs a script's exception and goes on.
-            Console.WriteLine((e.InnerException ?? e).GetType().Name + ": " + (e.InnerException ?? e).Message);
+            Exception thrown = e.InnerException ?? e;
+            Console.WriteLine(thrown.GetType().Name + ": " + thrown.Message);
         }
     }
 
