@@ -21,7 +21,7 @@ public class PlayerActions : MonoBehaviour
     private float jump = 17;
 
     private Animator m_Animator;
-    private static string currentState;
+    private string currentState;
 
     // Animation STATES //
     const string PLAYER_IDLE = "Idle";
@@ -125,7 +125,7 @@ public class PlayerActions : MonoBehaviour
         }  
 
         
-        if(xAxis == 0)
+        if(xAxis == 0 && !jumpButtonDown)
         {
             ChangeAnimationState(PLAYER_IDLE);
             Debug.Log("ChangeAnimationState(PLAYER_IDLE)");

@@ -136,8 +136,9 @@ public class GameTests
         Assert.Equal((17f, -1f), (VelocityY(player), player.transform.localScale.x));
         actions.Frame();
         actions.Frame("w");
-        Assert.Equal("Idle", player.GetComponent<Animator>().state);
+        Assert.Equal("New BoyRedJump", player.GetComponent<Animator>().state);
         actions.Frame();
+        Assert.Equal("Idle", player.GetComponent<Animator>().state);
         actions.Frame("w", "d");
         Assert.Equal((51f, 1f), (VelocityY(player), player.transform.localScale.x));
         Assert.Equal("New BoyRedJump", player.GetComponent<Animator>().state);
@@ -154,6 +155,8 @@ public class GameTests
         AssertAt(player, 4.84, -3);
         Assert.Equal(-1, player.transform.localScale.x);
         Assert.Contains("ChangeAnimationState(PLAYER_IDLE)", output.ToString());
+        actions.Frame();
+        Assert.Equal("Idle", player.GetComponent<Animator>().state);
     }
 
     // Hebel_PlayerColorSwitch
