@@ -25,7 +25,7 @@ public class PlayerDistance : MonoBehaviour
         // the load happens.
         if (float_distance_p1_p2 < 1.5)
         {
-            UnityEngine.SceneManagement.SceneManager.LoadScene("Winning_Scene");
+            SceneManager.LoadScene("Winning_Scene");
             Debug.Log("Hurray! Finaly Together ! ...Level completet.");
         }
     }
