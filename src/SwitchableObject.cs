@@ -2,9 +2,6 @@ using UnityEngine;
 
 public class SwitchableObject : MonoBehaviour
 {
-    /// <summary>
-    /// groundTrigger is read by the player scripts at Start, so it must be set in the inspector.
-    /// </summary>
     public SpriteRenderer renderer;
     public Sprite playerSprite;
     public Sprite stoneSprite;
@@ -12,6 +9,9 @@ public class SwitchableObject : MonoBehaviour
     public Sprite magnetSprite;
     public Sprite metalSprite;
     public Sprite woodSprite;
+    /// <summary>
+    /// groundTrigger is read by the player scripts at Start, so it must be set in the inspector.
+    /// </summary>
     public Collider2D groundTrigger;
 
     [HideInInspector]
